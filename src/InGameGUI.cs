@@ -322,6 +322,7 @@ public class InGameGUI : MonoBehaviour {
 					if (PlayerPrefs.GetInt("FailedTime",0) > 3) {
 						PlayerPrefs.SetInt ("FailedTime", 0);
 					}
+					HeyzapCheck = true;
 				}
 
 			}
@@ -404,6 +405,7 @@ public class InGameGUI : MonoBehaviour {
 			cashier [2] = hs_dis_travelled / 2 * 2;
 			cashier [3] = (int)op_dir_dis;
 			final_cash = cashier[0] + cashier[1] + cashier[2] + cashier[3] ;
+			Singleton<GameController>.Instance.Game_Cash = final_cash;
 			int coins = PlayerPrefs.GetInt("TotalCoins",0);
 			coins +=final_cash;
 
@@ -432,19 +434,23 @@ public class InGameGUI : MonoBehaviour {
 	 
 
 	public void check_for_distance_ach() {
+		Social.ReportProgress ("distance_ach", 100, success => { });
 	}
 
 	 
 
 	public void check_for_score_ach() {
+		Social.ReportProgress ("score_ach", 100, success => { });
 	}
 
 	 
 	public void check_for_close_call_ach() {
+		Social.ReportProgress ("close_call_ach", 100, success => { });
 	}
 
 	 
 	public void check_for_veh_des_ach() {
+		Social.ReportProgress ("veh_des_ach", 100, success => { });
 	}
 
     public void Game_Over()

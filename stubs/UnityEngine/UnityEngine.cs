@@ -194,6 +194,16 @@ namespace UnityEngine
 		public static void DeleteAll() => ints.Clear();
 	}
 
+	// Stand-in for the achievements service, a sign-in service: it logs the achievement and answers yes.
+	public static class Social
+	{
+		public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
+		{
+			Engine.Say("achievement " + achievementID + " " + progress + "%");
+			callback(true);
+		}
+	}
+
 	public static class Random
 	{
 		static readonly System.Random random = new System.Random();
