@@ -97,7 +97,7 @@ public class GameStatePanel : BaseUI
 
 	public void openStore()
 	{
-
+		refStoreManager.gameObject.SetActive (true);
 	}
 
 	public void showRewardPOP()

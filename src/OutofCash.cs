@@ -36,5 +36,6 @@ public class OutofCash : MonoBehaviour {
 
 	public void ShowRewardedAd()
 	{
+		IntegrationManager.Instance.ShowRewardedVideo (videoCompleteCB);
 	}
 }

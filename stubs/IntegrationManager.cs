@@ -13,5 +13,10 @@ public class IntegrationManager : MonoBehaviour {
 	public void GamePausePanel () { Debug.Log ("IntegrationManager.GamePausePanel"); }
 	public void GameCompletePanel () { Debug.Log ("IntegrationManager.GameCompletePanel"); }
 	public void MoreGameExitPanel () { Debug.Log ("IntegrationManager.MoreGameExitPanel"); }
+	// Calls back as a finished rewarded video does.
+	public void ShowRewardedVideo (System.Action onComplete) {
+		Debug.Log ("IntegrationManager.ShowRewardedVideo");
+		onComplete ();
+	}
 	public void UpdateAnalytics (string eventName) { Debug.Log ("IntegrationManager.UpdateAnalytics " + eventName); }
 }

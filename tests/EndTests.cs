@@ -73,6 +73,8 @@ public class EndTests : LevelTest
 		Assert.Contains("IntegrationManager.UpdateAnalytics Mission Clear", log.ToString());
 		Assert.Equal(0, Time.timeScale);
 
+		panel.SendMessage("openStore");
+		Assert.True(GameObject.Find("Store").activeSelf);
 		panel.SendMessage("resume");
 		Assert.False(panel.activeSelf);
 		Assert.Equal(1, Time.timeScale);

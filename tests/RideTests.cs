@@ -66,6 +66,22 @@ public class RideTests : LevelTest
 	}
 
 	[Fact]
+	public void OutOfCashVideoGives100CoinsAndSetsTimeRunning()
+	{
+		new Level();
+		Time.timeScale = 0;
+		var outOfCash = GameObject.Find("OutOfCash");
+		outOfCash.SendMessage("WatchVideo");
+		Assert.Equal(100, PlayerPrefs.GetInt("TotalCoins", 0));
+		Assert.Equal(1, Time.timeScale);
+
+		outOfCash.SendMessage("popUPStatus", true);
+		Assert.True(GameObject.Find("Popup").activeSelf);
+		outOfCash.SendMessage("popUPStatus", false);
+		Assert.False(GameObject.Find("Popup").activeSelf);
+	}
+
+	[Fact]
 	public void MiniPanelClosesAndShowsTheButtonsAgain()
 	{
 		new Level();
